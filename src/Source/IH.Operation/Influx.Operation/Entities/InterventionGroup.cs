@@ -1,0 +1,69 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Runtime.Serialization;
+
+using FendaVia.Em2s;
+using FendaVia.Em2s.Configuration;
+using Lordetro.Em2s.NetworkInterventions;
+using Lordetro.Em2s.NetworkInterventions.Entities;
+
+namespace FendaVia.Influx.Operation
+{
+    [DataContract(Namespace = "http://schemas.example/influx/1.0.0/operations"), LocalizableDisplayName(typeof(OperationResources), "Interventions")]
+    public class InterventionGroup
+    {
+        public InterventionGroup()
+        {
+            TypesCollection = new EntityCollection<InterventionEntityType>();
+            Color = new ColorValue();
+        }
+
+        public InterventionGroup(String name)
+            : this()
+        {
+            Name = name;
+        }
+
+        [DataMember, ConfigurationPersistable, LocalizableDisplayName(typeof(OperationResources), "Name")]
+        public string Name
+        {
+            get;
+            set;
+        }
+
+        [DataMember, ConfigurationPersistable, LocalizableDisplayName(typeof(OperationResources), "Color")]
+        public ColorValue Color
+        {
+            get;
+            set;
+        }
+
+        #region Types
+
+        /// <summary>
+        /// Collection of <see cref="InterventionEntityType"/> associated with this instance
+        /// </summary>
+        public ICollection<InterventionEntityType> Types
+        {
+            get
+            {
+                return TypesCollection.Collection;
+            }
+        }
+
+
+        /// <summary>
+        /// Specialized collection of <see cref="InterventionEntityType"/> used to provide serialization
+        /// and deserialization collection elements
+        /// </summary>
+        [DataMember(Name = "Types"), ConfigurationPersistable, LocalizableDisplayName(typeof(OperationResources), "Types")]
+        internal EntityCollection<InterventionEntityType> TypesCollection
+        {
+            get;
+            set;
+        }
+
+        #endregion
+    }
+}
