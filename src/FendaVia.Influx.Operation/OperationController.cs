@@ -82,7 +82,7 @@ namespace FendaVia.Influx.Operation
             query.Start = query.Start.TruncateMillisecond();
             query.End = query.End.TruncateMillisecond();
 
-            IList<Complaint> complaints = this.complaintManager.Find(query);
+            ICollection<Complaint> complaints = this.complaintManager.Find(query);
 
             foreach (var intervention in complaints)
             {
@@ -117,7 +117,7 @@ namespace FendaVia.Influx.Operation
             query.Start = query.Start.TruncateMillisecond();
             query.End = query.End.TruncateMillisecond();
 
-            IList<Intervention> interventions = this.interventionManager.Find(query);
+            ICollection<Intervention> interventions = this.interventionManager.Find(query);
 
             foreach (var intervention in interventions)
             {

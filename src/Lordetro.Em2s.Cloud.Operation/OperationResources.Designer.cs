@@ -834,7 +834,7 @@ namespace FendaVia.Influx.Operation {
         }
         
         /// <summary>
-        ///   Recherche une chaîne localisée semblable à Démarrage de la connexion {0} influx &quot;{1}&quot;.
+        ///   Recherche une chaîne localisée semblable à Démarrage de la connexion influx &quot;{0}&quot;.
         /// </summary>
         internal static string StartingAcquisitionOf {
             get {
