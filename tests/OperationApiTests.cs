@@ -58,7 +58,7 @@ public class OperationApiTests
         HttpResponseMessage other = await host.PostAsync("complaintspushpins", new { entityId = OtherNetwork, types = new[] { Odour } });
 
         Assert.Equal(JToken.Parse($$"""[{"id":"{{C1}}","typeId":"{{Odour}}","typeName":"Odeur","latitude":1.5,"longitude":0.5}]"""), north);
-        Assert.Equal(new[] { C1, C2 }, network.Select(p => (Guid)p["id"]).Order());
+        Assert.Equal(new[] { C1, C2 }.Order(), network.Select(p => (Guid)p["id"]).Order());
         Assert.Equal(C2, (Guid)overflows.Single()["id"]);
         Assert.Equal(System.Net.HttpStatusCode.Unauthorized, other.StatusCode);
     }
