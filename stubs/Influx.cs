@@ -6,7 +6,6 @@ using FendaVia.Em2s.Configuration;
 using FendaVia.Em2s.Execution;
 using FendaVia.Em2s.Runtime;
 using FendaVia.Influx.Hierarchies;
-using FendaVia.Influx.Spatial;
 using Influx.AspNetCore;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.Extensions.Configuration;
