@@ -29,14 +29,14 @@ namespace FendaVia.Influx.Hosting
 
         public IServiceProvider Services { get; set; }
 
-        public T GetService<T>() => (T)this.Services.GetService(typeof(T));
+        public T GetService<T>() => this.Services.GetService<T>();
 
         public EntityBase GetEntity(Guid id) => this.entities.FirstOrDefault(entity => entity.Id == id);
 
         public T GetEntity<T>(Guid id)
             where T : class => this.GetEntity(id) as T;
 
-        public IEnumerable<T> GetEntities<T>() => this.entities.OfType<T>().ToList();
+        public IEnumerable<T> GetEntities<T>() => this.GetAll<T>();
 
         public IReadOnlyList<T> GetAll<T>() => this.entities.OfType<T>().ToList();
 

@@ -99,7 +99,7 @@ namespace FendaVia.Influx.Hosting
         public IConfigurationRepository CreateConfigurationRepositoryFromCurrentVersion() => this.store;
 
         /// <inheritdoc />
-        public T GetService<T>() => (T)this.App.Services.GetService(typeof(T));
+        public T GetService<T>() => this.store.GetService<T>();
 
         /// <inheritdoc />
         public T TryGetService<T>() => this.GetService<T>();
