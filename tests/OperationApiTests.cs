@@ -1,4 +1,7 @@
 using FendaVia.Em2s.Configuration;
+using FendaVia.Em2s.Metadata;
+using FendaVia.Influx.Spatial;
+using Influx.AspNetCore;
 using FendaVia.Influx.Hosting;
 using Lordetro.Em2s.NetworkInterventions;
 using Microsoft.Extensions.DependencyInjection;
@@ -48,6 +51,16 @@ public class OperationApiTests
     }
 
     [Fact]
+    public void SavedSettingsNameAnEntityTypeWithoutDisplayNameByItsTypeName()
+    {
+        var settings = new SavedSettings { Types = [new TypeMetadata(typeof(GeographicArea)), new TypeMetadata(typeof(Station))] };
+
+        settings.Save();
+
+        Assert.Equal(new[] { "Secteur géographique", "Station" }, settings.Entities.Select(entity => entity.DisplayName));
+    }
+
+    [Fact]
     public async Task ComplaintsPushpinsAreThoseOfTheTypesInsideTheEntityAreas()
     {
         await using InfluxHost host = await StartSeededAsync();
@@ -81,12 +94,14 @@ public class OperationApiTests
 
         JToken details = (await host.PostAsync("complaints", new[] { C1 }).ReadAsync()).Single();
         JToken none = await host.PostAsync("complaints", Array.Empty<Guid>()).ReadAsync();
+        HttpResponseMessage other = await host.PostAsync("complaints", new[] { C1, C3 });
 
         Assert.Equal("Odeur", (string)details["typeName"]);
         Assert.Equal("Réseau/Nord", details.Property("Parent"));
         Assert.Equal("REQ-1", details.Property("Référence de la demande"));
         Assert.Equal("Précis", details.Property("Précision de la géolocalisation"));
         Assert.Empty(none);
+        Assert.Equal(System.Net.HttpStatusCode.Unauthorized, other.StatusCode);
     }
 
     [Fact]
@@ -96,12 +111,14 @@ public class OperationApiTests
 
         JToken details = await host.PostAsync("interventions", new[] { I1, I2 }).ReadAsync();
         JToken first = details.Single(d => (Guid)d["id"] == I1);
+        HttpResponseMessage other = await host.PostAsync("interventions", new[] { I1, I3 });
 
         Assert.Equal("Réseau/Nord", first.Property("Parent"));
         Assert.Equal("En cours", first.Property("Etat"));
         Assert.Equal("Haute", first.Property("Priorité"));
         Assert.Equal("Oui", first.Property("Chaussée fermée"));
         Assert.Equal("Non", details.Single(d => (Guid)d["id"] == I2).Property("Chaussée fermée"));
+        Assert.Equal(System.Net.HttpStatusCode.Unauthorized, other.StatusCode);
     }
 
     [Fact]
@@ -174,11 +191,28 @@ public class OperationApiTests
         await manager.SaveComplaintsAsync([
             new Complaint { Id = C1, TypeId = Odour, Latitude = 1.5, Longitude = 0.5, ParentId = North, RequestReference = "REQ-1", GeoLocationAccuracy = GeoLocationAccuracy.Good },
             new Complaint { Id = C2, TypeId = Overflow, Latitude = 0.5, Longitude = 0.5, ParentId = South },
-            new Complaint { Id = C3, TypeId = Odour, Latitude = 5, Longitude = 5 }]);
+            new Complaint { Id = C3, TypeId = Odour, Latitude = 5, Longitude = 5, ParentId = OtherNetwork }]);
         await manager.SaveInterventionsAsync([
             new Intervention { Id = I1, TypeId = NetworkCurage, Latitude = 1.5, Longitude = 0.5, ParentId = North, CreationDate = new DateTime(2026, 3, 1), Status = InterventionStatus.OnGoing, Priority = Priority.High, IsStreetClosed = true },
             new Intervention { Id = I2, TypeId = NetworkCurage, Latitude = 0.5, Longitude = 0.5, ParentId = South, CreationDate = new DateTime(2025, 12, 31) },
-            new Intervention { Id = I3, TypeId = NetworkVisit, Latitude = 5, Longitude = 5, CreationDate = new DateTime(2026, 3, 2) }]);
+            new Intervention { Id = I3, TypeId = NetworkVisit, Latitude = 5, Longitude = 5, ParentId = OtherNetwork, CreationDate = new DateTime(2026, 3, 2) }]);
         return host;
+    }
+
+    /// <summary>A localizable entity type with no display name of its own.</summary>
+    private sealed class Station : GeographicArea
+    {
+    }
+
+    /// <summary>Settings saved in a model of the given types.</summary>
+    private sealed class SavedSettings : OperationSettings, IInfluxEntitySaveChangesContext, IServiceProvider, IModelMetadata
+    {
+        public IReadOnlyList<TypeMetadata> Types { get; init; }
+
+        public IServiceProvider ServiceProvider => this;
+
+        public object GetService(Type serviceType) => this;
+
+        public void Save() => this.OnSaveInfluxEntity(this);
     }
 }

@@ -136,7 +136,7 @@ namespace FendaVia.Influx.Operation
         /// <returns></returns>
         [HttpPost]
         [Route("interventions")]
-        public ActionResult<ClientInterventionDetails[]> GetInterventionsDetails([FromBody] Guid[] ids)
+        public async Task<ActionResult<ClientInterventionDetails[]>> GetInterventionsDetails([FromBody] Guid[] ids)
         {
             ids.IsNotNull();
             ids.AsEnumerable().AllItemsAreNotNull();
@@ -146,6 +146,14 @@ namespace FendaVia.Influx.Operation
             if (interventions.Length == 0)
             {
                 return Ok(new ClientInterventionDetails[0]);
+            }
+
+            foreach (var intervention in interventions.Where(intervention => intervention.ParentId.HasValue))
+            {
+                if (!await this.authorizationChecker.IsGrantedAsync(InfluxHierarchicalPermissions.Operation, new SecurableHierarchyNode(intervention.ParentId.Value)))
+                {
+                    return Unauthorized();
+                }
             }
 
             this.networkInterventionBaseManager.SetType(interventions);
@@ -168,7 +176,7 @@ namespace FendaVia.Influx.Operation
         /// <returns></returns>
         [HttpPost]
         [Route("complaints")]
-        public ActionResult<ClientComplaintDetails[]> GetComplaintsDetails([FromBody] Guid[] ids)
+        public async Task<ActionResult<ClientComplaintDetails[]>> GetComplaintsDetails([FromBody] Guid[] ids)
         {
             ids.IsNotNull();
             ids.AsEnumerable().AllItemsAreNotNull();
@@ -178,6 +186,14 @@ namespace FendaVia.Influx.Operation
             if (complaints.Length == 0)
             {
                 return Ok(new ClientComplaintDetails[0]);
+            }
+
+            foreach (var complaint in complaints.Where(complaint => complaint.ParentId.HasValue))
+            {
+                if (!await this.authorizationChecker.IsGrantedAsync(InfluxHierarchicalPermissions.Operation, new SecurableHierarchyNode(complaint.ParentId.Value)))
+                {
+                    return Unauthorized();
+                }
             }
 
             this.networkInterventionBaseManager.SetType(complaints);

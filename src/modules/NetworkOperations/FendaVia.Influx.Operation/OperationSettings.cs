@@ -129,7 +129,7 @@ namespace FendaVia.Influx.Operation
                                    {
                                      Enable = true,
                                      TypeName = l.Name,
-                                     DisplayName = l.ClrType.GetCustomAttribute<LocalizableDisplayNameAttribute>(false).DisplayName
+                                     DisplayName = l.ClrType.GetCustomAttribute<LocalizableDisplayNameAttribute>(false)?.DisplayName ?? l.Name
                                    })
                                    .ToArray();
     }
