@@ -1,8 +1,8 @@
 using FendaVia.Em2s.Configuration;
 using FendaVia.Em2s.Metadata;
+using FendaVia.Influx.Hosting;
 using FendaVia.Influx.Spatial;
 using Influx.AspNetCore;
-using FendaVia.Influx.Hosting;
 using Lordetro.Em2s.NetworkInterventions;
 using Microsoft.Extensions.DependencyInjection;
 using Newtonsoft.Json.Linq;

@@ -148,9 +148,9 @@ namespace FendaVia.Influx.Operation
                 return Ok(new ClientInterventionDetails[0]);
             }
 
-            foreach (var intervention in interventions.Where(intervention => intervention.ParentId.HasValue))
+            foreach (Guid parentId in interventions.Where(intervention => intervention.ParentId.HasValue).Select(intervention => intervention.ParentId.Value).Distinct())
             {
-                if (!await this.authorizationChecker.IsGrantedAsync(InfluxHierarchicalPermissions.Operation, new SecurableHierarchyNode(intervention.ParentId.Value)))
+                if (!await this.authorizationChecker.IsGrantedAsync(InfluxHierarchicalPermissions.Operation, new SecurableHierarchyNode(parentId)))
                 {
                     return Unauthorized();
                 }
@@ -188,9 +188,9 @@ namespace FendaVia.Influx.Operation
                 return Ok(new ClientComplaintDetails[0]);
             }
 
-            foreach (var complaint in complaints.Where(complaint => complaint.ParentId.HasValue))
+            foreach (Guid parentId in complaints.Where(complaint => complaint.ParentId.HasValue).Select(complaint => complaint.ParentId.Value).Distinct())
             {
-                if (!await this.authorizationChecker.IsGrantedAsync(InfluxHierarchicalPermissions.Operation, new SecurableHierarchyNode(complaint.ParentId.Value)))
+                if (!await this.authorizationChecker.IsGrantedAsync(InfluxHierarchicalPermissions.Operation, new SecurableHierarchyNode(parentId)))
                 {
                     return Unauthorized();
                 }
