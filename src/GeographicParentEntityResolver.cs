@@ -7,7 +7,7 @@ using System.Runtime.Serialization;
 
 namespace FendaVia.Influx.Operation
 {
-  [DataContract(Name = nameof(GeographicParentEntityResolver), Namespace = "http://schemas.fendavia.com/influx/1.0.0/operations")]
+  [DataContract(Name = nameof(GeographicParentEntityResolver), Namespace = Consts.DataContractNamespace)]
   [LocalizableDisplayName(typeof(OperationResources), nameof(OperationResources.GeographicParentEntityResolver))]
   public class GeographicParentEntityResolver : NetworkInterventionsParentEntityResolverBase
   {

@@ -52,7 +52,7 @@ namespace FendaVia.Influx.Operation
 				.AddNetworkInterventions()
 				.UseSqlNetworkInterventionsRepository(options =>
 					options.ConnectionString = SqlConfiguration.GetConnectionString(
-						"NetworkInterventionsRepository",
+						Consts.ConnectionStringName,
 						InfluxEnvironment.ConfigurationRoot));
 		}
 

@@ -12,7 +12,7 @@ namespace FendaVia.Influx.Operation
   /// <summary>
   /// Represents settings for operation.
   /// </summary>
-  [DataContract(Namespace = "http://schemas.fendavia.com/influx/1.0.0/operations")]
+  [DataContract(Namespace = Consts.DataContractNamespace)]
   [LocalizableDisplayName(typeof(OperationResources), nameof(OperationResources.OperationSettings))]
   public class OperationSettings : InfluxSettingsEntity
   {

@@ -7,7 +7,7 @@ namespace FendaVia.Influx.Operation
   /// <summary>
   /// Represents a pushpin entity type.
   /// </summary>
-  [DataContract(Namespace = "http://schemas.fendavia.com/influx/1.0.0/operations")]
+  [DataContract(Namespace = Consts.DataContractNamespace)]
   [LocalizableDisplayName(typeof(OperationResources), nameof(OperationResources.PushpinType))]
   public class PushpinEntityType
   {
