@@ -10,7 +10,7 @@ using Lordetro.Em2s.NetworkInterventions.Entities;
 
 namespace FendaVia.Influx.Operation
 {
-    [DataContract(Namespace = "http://schemas.example/influx/1.0.0/operations"), LocalizableDisplayName(typeof(OperationResources), "Interventions")]
+    [DataContract(Namespace = "http://schemas.example/influx/1.0.0/operations"), LocalizableDisplayName(typeof(OperationResources), nameof(OperationResources.Interventions))]
     public class InterventionGroup
     {
         public InterventionGroup()
@@ -19,20 +19,20 @@ namespace FendaVia.Influx.Operation
             Color = new ColorValue();
         }
 
-        public InterventionGroup(String name)
+        public InterventionGroup(string name)
             : this()
         {
             Name = name;
         }
 
-        [DataMember, ConfigurationPersistable, LocalizableDisplayName(typeof(OperationResources), "Name")]
+        [DataMember, ConfigurationPersistable, LocalizableDisplayName(typeof(OperationResources), nameof(OperationResources.Name))]
         public string Name
         {
             get;
             set;
         }
 
-        [DataMember, ConfigurationPersistable, LocalizableDisplayName(typeof(OperationResources), "Color")]
+        [DataMember, ConfigurationPersistable, LocalizableDisplayName(typeof(OperationResources), nameof(OperationResources.Color))]
         public ColorValue Color
         {
             get;
@@ -57,7 +57,7 @@ namespace FendaVia.Influx.Operation
         /// Specialized collection of <see cref="InterventionEntityType"/> used to provide serialization
         /// and deserialization collection elements
         /// </summary>
-        [DataMember(Name = "Types"), ConfigurationPersistable, LocalizableDisplayName(typeof(OperationResources), "Types")]
+        [DataMember(Name = nameof(Types)), ConfigurationPersistable, LocalizableDisplayName(typeof(OperationResources), nameof(OperationResources.Types))]
         internal EntityCollection<InterventionEntityType> TypesCollection
         {
             get;
