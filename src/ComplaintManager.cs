@@ -37,8 +37,7 @@ namespace FendaVia.Influx.Operation
             List<Complaint> complaints = networkInterventionsManager.FindComplaintsAsync(criteria).GetAwaiter().GetResult().ToList();
             if (query.EntityId.HasValue)
             {
-                var interventions = geographicAreaFilterManager.ApplyFilter(query.EntityId.Value, complaints.ToReadOnlyCollection());
-                return interventions;
+                return geographicAreaFilterManager.ApplyFilter(query.EntityId.Value, complaints.ToReadOnlyCollection());
             }
 
             return complaints.ToCollection();

@@ -84,12 +84,12 @@ namespace FendaVia.Influx.Operation
 
             ICollection<Complaint> complaints = this.complaintManager.Find(query);
 
-            foreach (var intervention in complaints)
+            foreach (var complaint in complaints)
             {
-                this.networkInterventionBaseManager.SetType(intervention);
-                this.networkInterventionBaseManager.SetParent(intervention);
+                this.networkInterventionBaseManager.SetType(complaint);
+                this.networkInterventionBaseManager.SetParent(complaint);
 
-                clientOperationPushpins.Add(new ClientOperationPushpin(intervention));
+                clientOperationPushpins.Add(new ClientOperationPushpin(complaint));
             }
 
             return Ok(clientOperationPushpins);

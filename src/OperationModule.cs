@@ -150,7 +150,7 @@ namespace FendaVia.Influx.Operation
 			foreach (InterventionsConnector connector in context.EntityStore.GetEntities<InterventionsConnector>().Where(connector => connector.Scheduler?.Enable ?? false))
 			{
 				var task = new InterventionConnectorTask(connector, interventionsManager);
-				ScheduledTaskOptions calendarStorageOptions = connector.Scheduler.BuildOptions();
+				ScheduledTaskOptions schedulerOptions = connector.Scheduler.BuildOptions();
 				ScheduledTaskTriggerConfiguration scheduledTaskTriggerConfiguration =
 					connector.Scheduler.Triggers.OfType<ScheduledTaskTriggerConfiguration>().SingleOrDefault();
 				if (scheduledTaskTriggerConfiguration == null)
@@ -160,8 +160,8 @@ namespace FendaVia.Influx.Operation
 
 				TaskConfiguration taskConfiguration = new(scheduledTaskTriggerConfiguration.Period.ParseSchedulerConfiguration())
 				{
-					RunImmediatelyAfterStartup = calendarStorageOptions.RunImmediatelyAfterStartup,
-					AllowConcurrentExecution = calendarStorageOptions.AllowConcurrentExecution,
+					RunImmediatelyAfterStartup = schedulerOptions.RunImmediatelyAfterStartup,
+					AllowConcurrentExecution = schedulerOptions.AllowConcurrentExecution,
 					SkipNonExecutedPeriodicActions = false
 				};
 				taskRegistrationService.RegisterTask(connector.Name, task, taskConfiguration);
@@ -171,7 +171,7 @@ namespace FendaVia.Influx.Operation
 			foreach (ComplaintsConnector connector in context.EntityStore.GetEntities<ComplaintsConnector>().Where(connector => connector.Scheduler?.Enable ?? false))
 			{
 				var task = new ComplaintConnectorTask(connector, interventionsManager);
-				ScheduledTaskOptions calendarStorageOptions = connector.Scheduler.BuildOptions();
+				ScheduledTaskOptions schedulerOptions = connector.Scheduler.BuildOptions();
 				ScheduledTaskTriggerConfiguration scheduledTaskTriggerConfiguration =
 					connector.Scheduler.Triggers.OfType<ScheduledTaskTriggerConfiguration>().SingleOrDefault();
 				if (scheduledTaskTriggerConfiguration == null)
@@ -181,8 +181,8 @@ namespace FendaVia.Influx.Operation
 
 				TaskConfiguration taskConfiguration = new(scheduledTaskTriggerConfiguration.Period.ParseSchedulerConfiguration())
 				{
-					RunImmediatelyAfterStartup = calendarStorageOptions.RunImmediatelyAfterStartup,
-					AllowConcurrentExecution = calendarStorageOptions.AllowConcurrentExecution,
+					RunImmediatelyAfterStartup = schedulerOptions.RunImmediatelyAfterStartup,
+					AllowConcurrentExecution = schedulerOptions.AllowConcurrentExecution,
 					SkipNonExecutedPeriodicActions = false
 				};
 				taskRegistrationService.RegisterTask(connector.Name, task, taskConfiguration);

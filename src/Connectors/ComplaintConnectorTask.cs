@@ -52,11 +52,11 @@ internal sealed class ComplaintConnectorTask : ITask
         OperationModule.TraceSource.TraceInformation(OperationResources.StartingAcquisitionOf.FormatCurrentCulture(this.connector.Name));
 
         var executionContext = context.ServiceProvider.GetService<IExecutionContext>();
-        var strategy = context.CurrentTime;
+        var currentTime = context.CurrentTime;
         var lastAcquisitionEndTime = this.connector.LastAcquisitionEndTime;
         if (this.connector.FirstAcquisitionStrategy != null)
         {
-            var firstAcquisition = this.connector.FirstAcquisitionStrategy.GetStartTime(strategy);
+            var firstAcquisition = this.connector.FirstAcquisitionStrategy.GetStartTime(currentTime);
             if (lastAcquisitionEndTime < firstAcquisition)
             {
                 lastAcquisitionEndTime = firstAcquisition;
@@ -71,7 +71,7 @@ internal sealed class ComplaintConnectorTask : ITask
 
         var stopwatch = new Stopwatch();
         stopwatch.Start();
-        var acquisitionOptions = new NetworkInterventionsAcquisitionOptions(lastAcquisitionEndTime, strategy, context.CancellationToken);
+        var acquisitionOptions = new NetworkInterventionsAcquisitionOptions(lastAcquisitionEndTime, currentTime, context.CancellationToken);
         var results = this.connector.Acquire(executionContext!, acquisitionOptions);
 
         var sb = new StringBuilder();

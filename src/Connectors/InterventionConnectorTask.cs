@@ -53,10 +53,10 @@ internal sealed class InterventionConnectorTask : ITask
 
         var executionContext = context.ServiceProvider.GetService<IExecutionContext>();
         var lastAcquisitionEnd = this.connector.LastAcquisitionEndTime;
-        var strategy = context.CurrentTime;
+        var currentTime = context.CurrentTime;
         if (this.connector.FirstAcquisitionStrategy != null)
         {
-            var firstAcquisition = this.connector.FirstAcquisitionStrategy.GetStartTime(strategy);
+            var firstAcquisition = this.connector.FirstAcquisitionStrategy.GetStartTime(currentTime);
             if (lastAcquisitionEnd < firstAcquisition)
             {
                 lastAcquisitionEnd = firstAcquisition;
@@ -71,7 +71,7 @@ internal sealed class InterventionConnectorTask : ITask
 
         var stopwatch = new Stopwatch();
         stopwatch.Start();
-        var acquisitionOptions = new NetworkInterventionsAcquisitionOptions(lastAcquisitionEnd, strategy, context.CancellationToken);
+        var acquisitionOptions = new NetworkInterventionsAcquisitionOptions(lastAcquisitionEnd, currentTime, context.CancellationToken);
         var results = this.connector.Acquire(executionContext!, acquisitionOptions);
 
         var sb = new StringBuilder();
