@@ -28,7 +28,7 @@ namespace FendaVia.Influx.Operation
     /// <inheritdoc />
     public void SetParent(params NetworkInterventionBase[] operations)
     {
-      operations.Where(operation => operation.ParentId.HasValue == true)
+      operations.Where(operation => operation.ParentId.HasValue)
                 .ForEach(operation => operation.Parent = this.entityStore.GetEntity<EntityBase>(operation.ParentId.Value));
     }
 

@@ -56,8 +56,7 @@ namespace FendaVia.Influx.Operation
         public ClientOperationSettings GetOperationConfiguration()
         {
             OperationSettings settings = this.entityStore.GetSingleton<OperationSettings>();
-            var clientSettings = new ClientOperationSettings(settings);
-            return clientSettings;
+            return new ClientOperationSettings(settings);
         }
 
         /// <summary>

@@ -48,7 +48,6 @@ namespace FendaVia.Influx.Operation
 				.RegisterEntityStoreService<INetworkInterventionBaseManager, NetworkInterventionBaseManager>()
 				.RegisterEntityStoreService<IGeographicAreaFilterManager, GeographicAreaFilterManager>()
 				.RegisterEntityStoreService<IComputeOperationManager, ComputeOperationManager>()
-				.RegisterEntityStoreService<IGeographicAreaFilterManager, GeographicAreaFilterManager>()
 				.AddNetworkInterventions()
 				.UseSqlNetworkInterventionsRepository(options =>
 					options.ConnectionString = SqlConfiguration.GetConnectionString(
@@ -103,7 +102,6 @@ namespace FendaVia.Influx.Operation
 						.RegisterObject<InterventionTextFileProvider>()
 						.RegisterObject<FendaVia.Em2s.Data.Text.TextFileFieldIndex>()
 						.RegisterObject<FendaVia.Em2s.Data.Text.TextFileFieldName>()
-						.RegisterObject<ComplaintTextFileProvider>()
 						.RegisterObject<ComplaintTextFileFieldMapping>()
 						.RegisterObject<InterventionTextFileFieldMapping>()
 						.RegisterObject<ComplaintsConnectorValidator>()

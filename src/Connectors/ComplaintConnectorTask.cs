@@ -72,7 +72,7 @@ internal sealed class ComplaintConnectorTask : ITask
         var stopwatch = new Stopwatch();
         stopwatch.Start();
         var acquisitionOptions = new NetworkInterventionsAcquisitionOptions(lastAcquisitionEndTime, currentTime, context.CancellationToken);
-        var results = this.connector.Acquire(executionContext!, acquisitionOptions);
+        var results = this.connector.Acquire(executionContext, acquisitionOptions);
 
         var sb = new StringBuilder();
         if (results.Warnings.Count > 0)

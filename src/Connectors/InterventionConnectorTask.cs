@@ -72,7 +72,7 @@ internal sealed class InterventionConnectorTask : ITask
         var stopwatch = new Stopwatch();
         stopwatch.Start();
         var acquisitionOptions = new NetworkInterventionsAcquisitionOptions(lastAcquisitionEnd, currentTime, context.CancellationToken);
-        var results = this.connector.Acquire(executionContext!, acquisitionOptions);
+        var results = this.connector.Acquire(executionContext, acquisitionOptions);
 
         var sb = new StringBuilder();
         if (results.Warnings.Count > 0)
