@@ -95,26 +95,26 @@ namespace FendaVia.Influx.Operation
         context.AddError(new ObjectValidationError(ObjectValidationErrorType.GeneralError, OperationResources.DuplicatedInterventionGroupName));
       }
 
-      List<EntityReference<InterventionEntityType>> duplicatedInterventionCriteria = this.Interventions.SelectMany(i => i.TypesCollection)
-                                                                                                       .GroupBy(x => x.Id)
-                                                                                                       .Where(g => g.Count() > 1)
-                                                                                                       .SelectNonNull(y => y.ToList().FirstOrDefault())
-                                                                                                       .ToList();
+      List<EntityReference<InterventionEntityType>> duplicatedInterventionTypes = this.Interventions.SelectMany(i => i.TypesCollection)
+                                                                                                    .GroupBy(x => x.Id)
+                                                                                                    .Where(g => g.Count() > 1)
+                                                                                                    .SelectNonNull(y => y.ToList().FirstOrDefault())
+                                                                                                    .ToList();
 
-      foreach (EntityReference<InterventionEntityType> interventionCriteria in duplicatedInterventionCriteria)
+      foreach (EntityReference<InterventionEntityType> interventionType in duplicatedInterventionTypes)
       {
-        context.AddError(new ObjectValidationError(ObjectValidationErrorType.GeneralError, StringHelper.FormatInvariantCulture(OperationResources.DuplicatedInterventionTypeName, interventionCriteria.Name)));
+        context.AddError(new ObjectValidationError(ObjectValidationErrorType.GeneralError, StringHelper.FormatInvariantCulture(OperationResources.DuplicatedInterventionTypeName, interventionType.Name)));
       }
 
-      List<EntityReference<ComplaintEntityType>> duplicatedComplaints = this.Complaints.SelectMany(i => i.TypesCollection)
-                                                                                       .GroupBy(x => x.Id)
-                                                                                       .Where(g => g.Count() > 1)
-                                                                                       .SelectNonNull(y => y.ToList().FirstOrDefault())
-                                                                                       .ToList();
+      List<EntityReference<ComplaintEntityType>> duplicatedComplaintTypes = this.Complaints.SelectMany(i => i.TypesCollection)
+                                                                                           .GroupBy(x => x.Id)
+                                                                                           .Where(g => g.Count() > 1)
+                                                                                           .SelectNonNull(y => y.ToList().FirstOrDefault())
+                                                                                           .ToList();
 
-      foreach (EntityReference<ComplaintEntityType> complaints in duplicatedComplaints)
+      foreach (EntityReference<ComplaintEntityType> complaintType in duplicatedComplaintTypes)
       {
-        context.AddError(new ObjectValidationError(ObjectValidationErrorType.GeneralError, StringHelper.FormatInvariantCulture(OperationResources.DuplicatedComplaintTypeName, complaints.Name)));
+        context.AddError(new ObjectValidationError(ObjectValidationErrorType.GeneralError, StringHelper.FormatInvariantCulture(OperationResources.DuplicatedComplaintTypeName, complaintType.Name)));
       }
     }
 
