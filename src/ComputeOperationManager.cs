@@ -23,8 +23,8 @@ namespace FendaVia.Influx.Operation
         public ICollection<ClientOperationIndicator> Compute(ICollection<NetworkInterventionBase> interventions, OperationQuery query)
         {
             var operationGroups = interventions.GroupBy(c => c.TypeId).ToDictionary(g => g.Key, g => g.Count());
-            clientOperationIndicatorResult = BuildResults(query);
-            clientOperationIndicatorResult = SetResults(operationGroups);
+            ICollection<ClientOperationIndicatorResult> clientOperationIndicatorResult = BuildResults(query);
+            clientOperationIndicatorResult = SetResults(clientOperationIndicatorResult, operationGroups);
 
             return clientOperationIndicatorResult.Select(x => x.Indicator).ToCollection();
         }        
@@ -34,8 +34,6 @@ namespace FendaVia.Influx.Operation
             public Guid Id { get; set; }
             public ClientOperationIndicator Indicator { get; set; }
         }
-
-        private ICollection<ClientOperationIndicatorResult> clientOperationIndicatorResult;
 
         private ICollection<ClientOperationIndicatorResult> BuildResults(OperationQuery query)
         {
@@ -49,7 +47,7 @@ namespace FendaVia.Influx.Operation
                 .ToCollection();
         }
 
-        private ICollection<ClientOperationIndicatorResult> SetResults(Dictionary<Guid, int> operationGroups)
+        private ICollection<ClientOperationIndicatorResult> SetResults(ICollection<ClientOperationIndicatorResult> clientOperationIndicatorResult, Dictionary<Guid, int> operationGroups)
         {
             return clientOperationIndicatorResult
                 .GroupJoin(operationGroups, result => result.Id, operationGroup => operationGroup.Key,
